@@ -41,10 +41,13 @@ public class AdSettings : MonoBehaviour
         switch (adType)
         {
             case AdType.Admob:
+                AdNetworks.ShowInterstitial("Admob", admobInterstialID);
                 break;
             case AdType.Chartboost:
+                AdNetworks.ShowInterstitial("Chartboost", instance.chartBoostID, instance.chartBoostSignature);
                 break;
             case AdType.HeyZap:
+                AdNetworks.ShowInterstitial("HeyZap", instance.heyzapID);
                 break;
         }
     }

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AdManager : Singleton<AdManager> {
+
+	public AdType adType = AdType.Admob;
+
+	public void ShowFullScreenAds () {
+		AdSettings.ShowInterstialAd (adType);
+	}
+}
