@@ -63,6 +63,8 @@ public class Game : MonoBehaviour
 
         mysteryboxCount = PlayerPrefs.GetInt("MysteryBox", mysteryboxCount);
         supermysteryboxCount = PlayerPrefs.GetInt("SuperMysteryBox", supermysteryboxCount);
+        hoverBoardCount = PlayerPrefs.GetInt("HoverBoard", hoverBoardCount);
+        headStartCount = PlayerPrefs.GetInt("HeadStart", headStartCount);
     }
 
 
@@ -83,6 +85,8 @@ public class Game : MonoBehaviour
 
         PlayerPrefs.SetInt("MysteryBox", mysteryboxCount);
         PlayerPrefs.SetInt("SuperMysteryBox", supermysteryboxCount);
+        PlayerPrefs.SetInt("HoverBoard", hoverBoardCount);
+        PlayerPrefs.SetInt("HeadStart", headStartCount);
 
         PlayerPrefs.Save();
     }

@@ -32,6 +32,16 @@ public class PlatformManager : MonoBehaviour {
 		StartCoroutine (GenerateInitialPlatforms ());
 	}
 
+	void Update () {
+		// Once the player has passed the first platform's end, it moves to the end of the chain.
+		if (platformArrayList.Count == minNoOfPlatform && PlayerScript.instance.transform.position.z > ((GameObject)platformArrayList[0]).transform.FindChild ("Spwan Point").position.z) {
+			GameObject passed = (GameObject)platformArrayList[0];
+			platformArrayList.RemoveAt (0);
+			platformArrayList.Add (passed);
+			RePosition (passed.transform);
+		}
+	}
+
 	IEnumerator GenerateInitialPlatforms(){
 		for (int i=0; i<minNoOfPlatform; i++) {
 			Count++;

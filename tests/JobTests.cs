@@ -147,6 +147,16 @@ public class JobTests : Play {
 	}
 
 	[Fact]
+	public void PassedPlatformsMoveAheadWithAPowerUp () {
+		StartRun ();
+		Run ("wait 13");
+		float z = Player.transform.position.z;
+		Assert.True (z > 4 * 180);
+		Assert.Contains (PlatformManager.instance.platformArrayList.Cast<GameObject> (), p => p.transform.position.z > z);
+		Assert.Contains (GameObject.scene, o => o.name.StartsWith ("PowerUp ") && o.activeInHierarchy && o.transform.position.z > z);
+	}
+
+	[Fact]
 	public void RunningIntoACoinCountsItAndReturnsItToThePool () {
 		StartRun ();
 		GameObject coin = Place (Pools.coinPool, 5);
@@ -329,6 +339,29 @@ public class JobTests : Play {
 		Run ("click GUI RestartButtonClicked", "wait 0.1");
 		Assert.NotSame (old, Gui);
 		Assert.Equal (0f, Player.transform.position.z);
+	}
+
+	[Fact]
+	public void ProgressAndABoughtHoverboardSurviveARestartAndResetZeroesTheBestScore () {
+		Game.bestScore = 500;
+		Game.coin = 1500;
+		Game.jetPackRank = 2;
+		Game.mysteryboxCount = 1;
+		Game.headStartCount = 2;
+		Assert.True (Game.PurchaseHoverBoard ());
+
+		ZeroProgress ();
+		Restart ();
+		Run ("wait 0.1");
+		Assert.Equal (new[] { 500, 1200, 2, 1, 1, 2 },
+			new[] { Game.bestScore, Game.coin, Game.jetPackRank, Game.mysteryboxCount, Game.hoverBoardCount, Game.headStartCount });
+
+		Game.Reset ();
+		ZeroProgress ();
+		Restart ();
+		Run ("wait 0.1");
+		Assert.Equal (0, Game.bestScore);
+		Assert.Equal (1200, Game.coin);
 	}
 
 	[Fact]
