@@ -65,7 +65,6 @@ namespace UnityEngine {
 
 		/// <summary>An int from min up to, not including, max.</summary>
 		public static int Range (int min, int max) { return random.Next (min, max); }
-		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 		public static float value { get { return (float)random.NextDouble (); } }
 	}
 }
