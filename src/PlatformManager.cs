@@ -33,9 +33,12 @@ public class PlatformManager : MonoBehaviour {
 	}
 
 	void Update () {
+		if (platformArrayList.Count < minNoOfPlatform)
+			return;
+
 		// Once the player has passed the first platform's end, it moves to the end of the chain.
-		if (platformArrayList.Count == minNoOfPlatform && PlayerScript.instance.transform.position.z > ((GameObject)platformArrayList[0]).transform.FindChild ("Spwan Point").position.z) {
-			GameObject passed = (GameObject)platformArrayList[0];
+		GameObject passed = (GameObject)platformArrayList[0];
+		if (PlayerScript.instance.transform.position.z > passed.transform.FindChild ("Spwan Point").position.z) {
 			platformArrayList.RemoveAt (0);
 			platformArrayList.Add (passed);
 			RePosition (passed.transform);

@@ -132,10 +132,11 @@ namespace UnityEngine {
 		}
 
 		public static void LoadLevel (string name) {
-			if (Array.IndexOf (levels, name) < 0)
+			int index = Array.IndexOf (levels, name);
+			if (index < 0)
 				Debug.LogError ("Level '" + name + "' couldn't be loaded because it has not been added to this build.");
 			else
-				requested = Array.IndexOf (levels, name);
+				requested = index;
 		}
 
 		public static void Quit () {
