@@ -66,9 +66,10 @@ public class GamePlayGUI : MonoBehaviour {
 	void FixedUpdate () {
 
 		
-		// This is the forward distance travelled since the last step, in whole units. prevZ is
-		// stored 2 units behind the player, so the 2f offsets cancel. For example, if z goes from
-		// 10.0 to 13.6 and prevZ is 8.0, then s = (int)(13.6 - 8.0 - 2) = 3.
+		// This is the forward distance not yet counted, in whole units. prevZ trails the player by
+		// 2 units plus the part of a unit not yet counted, so the 2f offsets cancel. For example, if
+		// z goes from 10.0 to 13.6 and prevZ is 8.0, then s = (int)(13.6 - 8.0 - 2) = 3 and prevZ
+		// becomes 11.0, keeping the 0.6.
 		int s = (int)(PlayerScript.instance.transform.position.z - this.prevZ - 2f);
 
 		// Moving backwards never takes points away.
@@ -89,7 +90,7 @@ public class GamePlayGUI : MonoBehaviour {
 		// The score is zero-padded to eight digits. For example, 42 is shown as 00000042.
 		this.ScoreLabel.text = string.Format("{0:00000000}", this.score);
 		
-		this.prevZ = PlayerScript.instance.transform.position.z - 2f;
+		this.prevZ += s;
 		
 		// The badge appears only for rates above 1. A rate of exactly 1 looks the same as having
 		// no multiplier.

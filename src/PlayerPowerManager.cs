@@ -122,7 +122,7 @@ public class PlayerPowerManager : MonoBehaviour {
 	internal void EnableMultiplier2X()
 	{
 		// Multipliers stack by addition. For example, 2X and 5X together give a rate of 7.
-		PlayerScript.instance.currentRate += 2;
+		if(!IsInvoking("DisableMultiplier2X")) PlayerScript.instance.currentRate += 2;
 		CancelInvoke("DisableMultiplier2X");
 		Invoke ("DisableMultiplier2X", Game.GetMultiPle2X());
 	}
@@ -135,7 +135,7 @@ public class PlayerPowerManager : MonoBehaviour {
 
 	internal void EnableMultiplier5X()
 	{
-		PlayerScript.instance.currentRate += 5;
+		if(!IsInvoking("DisableMultiplier5X")) PlayerScript.instance.currentRate += 5;
 		CancelInvoke("DisableMultiplier5X");
 		Invoke ("DisableMultiplier5X", Game.GetMultiPle5X());
 	}

@@ -153,7 +153,7 @@ public class PlayerScript : MonoBehaviour {
 	internal void DownSwiped()
 	{
 		// A down-swipe during flight ends the jetpack or head start early instead of rolling.
-		if(playerFBX.animation.IsPlaying("Flying") || PlayerPowerManager.instance.isJetPackJustTurnedOff) return;
+		if(PlayerPowerManager.instance.isJetPackJustTurnedOff) return;
 		
 
 		if(PlayerPowerManager.instance.isJetpackEnabled){

@@ -136,7 +136,7 @@ public class SwipeControl : MonoBehaviour
             {
                 Swiped(SwipeDirection.Left);
             }
-            else if (angle >= 67.5f && angle < 135)
+            else if (angle >= 45 && angle < 135)
             {
                 Swiped(SwipeDirection.Down);
             }

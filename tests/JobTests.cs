@@ -31,7 +31,8 @@ public class JobTests : Play {
 		float z = Player.transform.position.z;
 		Run ("wait 0.5");
 		Assert.True (Player.transform.position.z > z + 20);
-		Assert.True (Gui.score > 0);
+		// Each whole unit counts, less the 2 units the count trails by and the last step's move.
+		Assert.InRange (Gui.score, (int)Player.transform.position.z - 4, (int)Player.transform.position.z - 2);
 		Assert.Equal (Gui.score.ToString ("00000000"), Gui.ScoreLabel.text);
 	}
 
@@ -84,15 +85,14 @@ public class JobTests : Play {
 		Assert.Equal ("Roll", Animation);
 		Run ("wait 0.7");
 		Assert.False (Player.isRolling);
+		Run ("down 160 400", "up 100 320", "wait 0.1");
+		Assert.True (Player.isRolling);
+		Run ("wait 0.7");
 
 		Run ("down 100 300", "up 100 400", "wait 0.3", "down 100 400", "up 100 300", "wait 0.06");
 		Assert.Equal (0f, Player.transform.position.y);
 
-		// The flight clip blocks it; once a magnet has replaced the clip, a swipe down ends the jetpack.
 		PlayerPowerManager.instance.EnableJetPack ();
-		Run ("wait 0.4", "down 100 400", "up 100 300", "wait 0.1");
-		Assert.True (PlayerPowerManager.instance.isJetpackEnabled);
-		PlayerPowerManager.instance.EnableMagnet ();
 		Run ("wait 0.4", "down 100 400", "up 100 300", "wait 0.1");
 		Assert.False (PlayerPowerManager.instance.isJetpackEnabled);
 	}
@@ -218,10 +218,14 @@ public class JobTests : Play {
 		PowerUp ("2xScores", 5);
 		PowerUp ("5xScores", 8);
 		Run ("wait 0.5");
+		PowerUp ("2xScores", 5);
+		PowerUp ("5xScores", 8);
+		Run ("wait 0.5");
 		Assert.Equal ("X 7", Gui.MultiplierLabel.text);
 		int score = Gui.score;
+		// A step of 1.2 units counts one whole unit or two, each 7 times.
 		Run ("wait 0.02");
-		Assert.Equal (7, Gui.score - score);
+		Assert.Contains (Gui.score - score, new[] { 7, 14 });
 
 		Run ("wait 7");
 		Assert.Equal (5, Player.currentRate);

@@ -176,6 +176,10 @@ namespace UnityEngine {
 			Engine.timers.Add (new Engine.Timer { owner = this, method = methodName, at = Time.time + delay });
 		}
 
+		public bool IsInvoking (string methodName) {
+			return Engine.timers.Exists (timer => timer.owner == this && timer.method == methodName);
+		}
+
 		public void CancelInvoke (string methodName) {
 			Engine.timers.RemoveAll (timer => timer.owner == this && timer.method == methodName);
 		}
