@@ -12,7 +12,6 @@ public class GameManager : MonoBehaviour {
 	public float[] lanePositions = { -2.5f, 0f, 2.5f };
 	public float gapBetweenCoins = 4f;
 	public float gravity = 80f;
-	// GamePlayGUI scores whole units per fixed step, so a step must cover more than one unit.
 	public float playerStartSpeed = 60f;
 	public float playerLeftRightSpeed = 20f;
 	// The upward speed of a jump. With this gravity it peaks at about 2 units, over a small barigade.
