@@ -86,7 +86,7 @@ public class RuleTests : Play {
 		Assert.Equal (6, seen.Count);
 	}
 
-	/// <summary>Job 20: the wobble changes little from one moment to the next, and wanders over time.</summary>
+	/// <summary>The wobble changes little from one moment to the next, and wanders over time.</summary>
 	[Fact]
 	public void SmoothRandomMovesSmoothlyOverTime () {
 		Vector3 previous = SmoothRandom.GetVector3 (1);
