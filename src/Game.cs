@@ -133,7 +133,7 @@ public class Game : MonoBehaviour
     
     }
 
-    internal static float GetMultiPle2X()
+    internal static float GetMultiplier2XUseTime()
     {
         int rank = multiPlayer2XRank;
         int baseTime = 7;
@@ -145,7 +145,7 @@ public class Game : MonoBehaviour
         return baseTime;
     }
 
-    internal static float GetMultiPle5X()
+    internal static float GetMultiplier5XUseTime()
     {
         int rank = multiPlayer5XRank;
         int baseTime = 7;

@@ -124,7 +124,7 @@ public class PlayerPowerManager : MonoBehaviour {
 		// Multipliers stack by addition. For example, 2X and 5X together give a rate of 7.
 		if(!IsInvoking("DisableMultiplier2X")) PlayerScript.instance.currentRate += 2;
 		CancelInvoke("DisableMultiplier2X");
-		Invoke ("DisableMultiplier2X", Game.GetMultiPle2X());
+		Invoke ("DisableMultiplier2X", Game.GetMultiplier2XUseTime());
 	}
 
 	internal void DisableMultiplier2X()
@@ -137,7 +137,7 @@ public class PlayerPowerManager : MonoBehaviour {
 	{
 		if(!IsInvoking("DisableMultiplier5X")) PlayerScript.instance.currentRate += 5;
 		CancelInvoke("DisableMultiplier5X");
-		Invoke ("DisableMultiplier5X", Game.GetMultiPle5X());
+		Invoke ("DisableMultiplier5X", Game.GetMultiplier5XUseTime());
 	}
 	
 	internal void DisableMultiplier5X()

@@ -55,7 +55,7 @@ public class RuleTests : Play {
 
 	[Fact]
 	public void PowerUpsLastSevenSecondsAndFiveMorePerRank () {
-		Func<float>[] useTimes = { Game.GetJetPackUseTime, Game.GetSuperSneakersUseTime, Game.GetMagnetUseTime, Game.GetMultiPle2X, Game.GetMultiPle5X };
+		Func<float>[] useTimes = { Game.GetJetPackUseTime, Game.GetSuperSneakersUseTime, Game.GetMagnetUseTime, Game.GetMultiplier2XUseTime, Game.GetMultiplier5XUseTime };
 		Game.UpgradesItem[] items = Enum.GetValues<Game.UpgradesItem> ();
 		for (int i = 0; i < items.Length; i++) {
 			Assert.Equal (7f, useTimes[i] ());
