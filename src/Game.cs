@@ -34,8 +34,8 @@ public class Game : MonoBehaviour
     static public int jetPackRank = 0;
     static public int superSneakersRank = 0;
     static public int coinMagnetsRank = 0;
-    static public int multiPlayer2XRank = 0;
-    static public int multiPlayer5XRank = 0;
+    static public int multiplier2XRank = 0;
+    static public int multiplier5XRank = 0;
 
     static public int hoverBoardCount = 0;
     static public int headStartCount = 0;
@@ -58,8 +58,8 @@ public class Game : MonoBehaviour
         jetPackRank = PlayerPrefs.GetInt("JetPackRank", jetPackRank);
         superSneakersRank = PlayerPrefs.GetInt("SuperSneakersRank", superSneakersRank);
         coinMagnetsRank = PlayerPrefs.GetInt("CoinMagnetsRank", coinMagnetsRank);
-        multiPlayer2XRank = PlayerPrefs.GetInt("MultiPlayer2XRank", multiPlayer2XRank);
-        multiPlayer5XRank = PlayerPrefs.GetInt("MultiPlayer5XRank", multiPlayer5XRank);
+        multiplier2XRank = PlayerPrefs.GetInt("MultiPlayer2XRank", multiplier2XRank);
+        multiplier5XRank = PlayerPrefs.GetInt("MultiPlayer5XRank", multiplier5XRank);
 
         mysteryboxCount = PlayerPrefs.GetInt("MysteryBox", mysteryboxCount);
         supermysteryboxCount = PlayerPrefs.GetInt("SuperMysteryBox", supermysteryboxCount);
@@ -80,8 +80,8 @@ public class Game : MonoBehaviour
         PlayerPrefs.SetInt("JetPackRank", jetPackRank);
         PlayerPrefs.SetInt("SuperSneakersRank", superSneakersRank);
         PlayerPrefs.SetInt("CoinMagnetsRank", coinMagnetsRank);
-        PlayerPrefs.SetInt("MultiPlayer2XRank", multiPlayer2XRank);
-        PlayerPrefs.SetInt("MultiPlayer5XRank", multiPlayer5XRank);
+        PlayerPrefs.SetInt("MultiPlayer2XRank", multiplier2XRank);
+        PlayerPrefs.SetInt("MultiPlayer5XRank", multiplier5XRank);
 
         PlayerPrefs.SetInt("MysteryBox", mysteryboxCount);
         PlayerPrefs.SetInt("SuperMysteryBox", supermysteryboxCount);
@@ -135,7 +135,7 @@ public class Game : MonoBehaviour
 
     internal static float GetMultiplier2XUseTime()
     {
-        int rank = multiPlayer2XRank;
+        int rank = multiplier2XRank;
         int baseTime = 7;
         if (rank >= 1)
         {
@@ -147,7 +147,7 @@ public class Game : MonoBehaviour
 
     internal static float GetMultiplier5XUseTime()
     {
-        int rank = multiPlayer5XRank;
+        int rank = multiplier5XRank;
         int baseTime = 7;
         if (rank >= 1)
         {
@@ -280,24 +280,24 @@ public class Game : MonoBehaviour
         }
         else if (item_type == UpgradesItem.multiplier2x)
         {
-            if (Game.multiPlayer2XRank >= 5)
+            if (Game.multiplier2XRank >= 5)
             {
                 itemPrice = priceArray[4];
             }
             else
             {
-                itemPrice = priceArray[Game.multiPlayer2XRank];
+                itemPrice = priceArray[Game.multiplier2XRank];
             }
         }
         else if (item_type == UpgradesItem.multiplier5x)
         {
-            if (Game.multiPlayer5XRank >= 5)
+            if (Game.multiplier5XRank >= 5)
             {
                 itemPrice = priceArray[4];
             }
             else
             {
-                itemPrice = priceArray[Game.multiPlayer5XRank];
+                itemPrice = priceArray[Game.multiplier5XRank];
             }
         }
         return itemPrice;
@@ -320,11 +320,11 @@ public class Game : MonoBehaviour
         }
         else if (item_type == UpgradesItem.multiplier2x)
         {
-            rank = Game.multiPlayer2XRank;
+            rank = Game.multiplier2XRank;
         }
         else if (item_type == UpgradesItem.multiplier5x)
         {
-            rank = Game.multiPlayer5XRank;
+            rank = Game.multiplier5XRank;
         }
         return rank;
     }
@@ -345,11 +345,11 @@ public class Game : MonoBehaviour
         }
         else if (item_type == UpgradesItem.multiplier2x)
         {
-            Game.multiPlayer2XRank = rank;
+            Game.multiplier2XRank = rank;
         }
         else if (item_type == UpgradesItem.multiplier5x)
         {
-            Game.multiPlayer5XRank = rank;
+            Game.multiplier5XRank = rank;
         }
     }
 

@@ -13,10 +13,10 @@ public class PlayerPowerManager : MonoBehaviour {
 	internal bool isSuperSneakerEnabled;
 	internal bool isHeadStartEnabled;
 	internal bool isHoverboardEnabled;
-	internal bool isMultiPlayerEnabled;
+	internal bool isMultiplierEnabled;
 	internal bool isJetPackJustTurnedOff;
 
-	internal int multiPlayerRate = 1;
+	internal int multiplierRate = 1;
 
 	void Awake () {
 		instance = this;

@@ -213,7 +213,7 @@ public class JobTests : Play {
 
 	[Fact]
 	public void MultipliersAddUpAndEachEndsOnItsOwnTime () {
-		Game.multiPlayer5XRank = 1;
+		Game.multiplier5XRank = 1;
 		StartRun ();
 		PowerUp ("2xScores", 5);
 		PowerUp ("5xScores", 8);
