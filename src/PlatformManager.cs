@@ -50,12 +50,12 @@ public class PlatformManager : MonoBehaviour {
 			Count++;
 			
 			// Only the first prefab is used for the initial platforms.
-			GameObject temp = (GameObject)Instantiate (platform[0], spawnPoint, Quaternion.identity);
+			GameObject newPlatform = (GameObject)Instantiate (platform[0], spawnPoint, Quaternion.identity);
 
-			spawnPoint = temp.transform.FindChild ("Spwan Point").position;
-			platformArrayList.Add (temp);
+			spawnPoint = newPlatform.transform.FindChild ("Spwan Point").position;
+			platformArrayList.Add (newPlatform);
 	
-			BlockManager.instance.GenerateBlock (temp.transform.position);
+			BlockManager.instance.GenerateBlock (newPlatform.transform.position);
 			// Spawning is spread out by 0.1 s per platform instead of all in one frame.
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -65,11 +65,11 @@ public class PlatformManager : MonoBehaviour {
 	/// Moves a platform that has been passed to the end of the chain. It then fills the platform
 	/// with blocks and may add a power-up at the new end.
 	/// </summary>
-	internal void RePosition(Transform temp){
-		temp.position = spawnPoint;
-		spawnPoint = temp.FindChild ("Spwan Point").position;
+	internal void RePosition(Transform passedPlatform){
+		passedPlatform.position = spawnPoint;
+		spawnPoint = passedPlatform.FindChild ("Spwan Point").position;
 		
-		BlockManager.instance.GenerateBlock (temp.transform.position);
+		BlockManager.instance.GenerateBlock (passedPlatform.transform.position);
 		
 		PowerUpGenerator.instance.GenerateRandomPower (spawnPoint);
 	}

@@ -39,9 +39,9 @@ public class UpperCoinsScript : MonoBehaviour
             float yPos = GameManager.instance.jetPackHeight;
             zPos += GameManager.instance.gapBetweenCoins;
             Vector3 pos = new Vector3(xPos,yPos,zPos);
-            GameObject temp = ObjectPoolingManager.instance.coinPool.GetObject();
-            temp.transform.position = pos;
-            temp.SetActive(true);
+            GameObject coin = ObjectPoolingManager.instance.coinPool.GetObject();
+            coin.transform.position = pos;
+            coin.SetActive(true);
             yield return new WaitForSeconds(0.01f);
         }
     }
